@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 
+using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Castle.Core.Resource;
 using Castle.Windsor.Configuration.Interpreters;
@@ -32,10 +34,10 @@ namespace WebUI
             // Every IController in this assembly is registered as transient, giving each request a
             // new controller.
             foreach (var t in controllerTypes)
-                container.AddComponentLifeStyle(t.FullName, t, Castle.Core.LifestyleType.Transient);
+                container.Register(Component.For(t).Named(t.FullName).LifestyleTransient());
         }
 
-        protected override IController GetControllerInstance(Type controllerType)
+        protected override IController GetControllerInstance(RequestContext requestContext, Type controllerType)
         {
             return (IController)container.Resolve(controllerType);
         }

@@ -179,7 +179,7 @@ namespace WebUI.Controllers
         {
             return PartialView(_keywordsRepository.List(5, SearchType.Article));
         }
-        [AcceptVerbs(HttpVerbs.Post)]
+        [AcceptVerbs(HttpVerbs.Post), NotChildAction]
         public ActionResult SearchView(string keyword)
         {
             _keywordsRepository.Add (keyword.Trim (),SearchType.Article );

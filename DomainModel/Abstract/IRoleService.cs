@@ -1,0 +1,7 @@
+namespace DomainModel.Abstract
+{
+    public interface IRoleService
+    {
+        bool IsUserInRole(string username, string roleName);
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="WebUI.MvcApplication" Language="C#" %>

@@ -23,6 +23,7 @@ namespace Tests
             for (int i = 0; i < 21; i++)
                 Article(Site.Unique("a"), category);
             string top = Site.Unique("top");
+            Site.Sql("update Article set Clicks = 0 where Clicks = @p0", int.MaxValue);
             Article(top, category, null, int.MaxValue);
             string page = Site.Admin().Get("/Articles/List/Page1/Clicks-Descending");
             Assert.Contains(top, page);

@@ -49,7 +49,7 @@ CONF
     setsid fastcgi-mono-server4 /applications=/:"$top/src" /socket=tcp:127.0.0.1:$FCGI_PORT > $run/fastcgi.log 2>&1 < /dev/null &
     echo $! > $run/fastcgi.pid
     nginx -c $run/nginx.conf
-    until curl -s -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/Account/LogOn"; do sleep 1; done
+    until curl -sf -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/Account/LogOn"; do sleep 1; done
     echo "The site is at http://127.0.0.1:$PORT/"
 }
 

@@ -1,0 +1,11 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/Views/Shared/Site.Master" Inherits="System.Web.Mvc.ViewPage<Authority>" %>
+<asp:Content ContentPlaceHolderID="TitleContent" runat="server">编辑权限</asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>编辑权限</h2>
+    <%: Html.ValidationSummary() %>
+    <% using (Html.BeginForm()) { %>
+        <p>名称 <%: Html.TextBox("Name") %></p>
+        <p>栏目 <%: Html.DropDownList("ArticleCategoryId") %></p>
+        <input type="submit" value="保存" />
+    <% } %>
+</asp:Content>

@@ -1,0 +1,11 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/Views/Shared/Site.Master" Inherits="System.Web.Mvc.ViewPage<Link>" %>
+<asp:Content ContentPlaceHolderID="TitleContent" runat="server">编辑链接</asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>编辑链接</h2>
+    <%: Html.ValidationSummary() %>
+    <% using (Html.BeginForm()) { %>
+        <p>名称 <%: Html.TextBox("Name") %></p>
+        <p>网址 <%: Html.TextBox("Url") %></p>
+        <input type="submit" value="保存" />
+    <% } %>
+</asp:Content>

@@ -5,11 +5,6 @@ namespace Tests
 {
     public class ArticlesTests
     {
-        private static int Category(string name, object parentId, bool isHot = false)
-        {
-            return (int)Site.Sql("insert into ArticleCategory (Name, ParentId, State, IsHot) values (@p0, @p1, 0, @p2) returning Id", name, parentId, isHot);
-        }
-
         private static int Article(string title, int categoryId, string subjectImage = null, int clicks = 0)
         {
             return (int)Site.Sql("insert into Article (Title, Body, CategoryId, SubjectImage, PostTime, Clicks) values (@p0, 'body', @p1, @p2, now(), @p3) returning Id",
@@ -19,7 +14,7 @@ namespace Tests
         [Fact]
         public void ListSortsByClicksAndLinksTheNextPage()
         {
-            int category = Category(Site.Unique("c"), DBNull.Value);
+            int category = Site.Category(Site.Unique("c"));
             for (int i = 0; i < 21; i++)
                 Article(Site.Unique("a"), category);
             string top = Site.Unique("top");
@@ -35,7 +30,7 @@ namespace Tests
         public void CreateOffersGrantedCategoriesRejectsAMissingTitleAndSavesTags()
         {
             string name = Site.Unique("granted");
-            int category = Category(name, DBNull.Value);
+            int category = Site.Category(name);
             int authority = (int)Site.Sql("insert into Authority (Name, ArticleCategoryId) values ('a', @p0) returning Id", category);
             Site.Sql("insert into UserAuthority (UserName, AuthorityId) values ('admin', @p0)", authority);
             var site = Site.Admin();
@@ -50,7 +45,7 @@ namespace Tests
         [Fact]
         public void DeleteRemovesTheArticle()
         {
-            int id = Article(Site.Unique("gone"), Category(Site.Unique("c"), DBNull.Value));
+            int id = Article(Site.Unique("gone"), Site.Category(Site.Unique("c")));
             Site.Admin().Post("/Articles/Delete/" + id);
             Assert.Null(Site.Sql("select Id from Article where Id = @p0", id));
         }
@@ -58,9 +53,9 @@ namespace Tests
         [Fact]
         public void IndexListsAParentsChildArticlesAndSearchesTitles()
         {
-            int parent = Category(Site.Unique("p"), DBNull.Value);
+            int parent = Site.Category(Site.Unique("p"));
             string title = Site.Unique("child");
-            Article(title, Category(Site.Unique("c"), parent));
+            Article(title, Site.Category(Site.Unique("c"), parent));
             Assert.Contains(title, new Site().Get("/Articles/Category" + parent + "/Page1-PostTime-Descending"));
             Assert.Contains(title, new Site().Get("/Articles/Category0/Page1-PostTime-Descending?keyword=" + title));
         }
@@ -69,7 +64,7 @@ namespace Tests
         public void SearchCountsTheKeywordAndShowsItsArticles()
         {
             string title = Site.Unique("searched");
-            Article(title, Category(Site.Unique("c"), DBNull.Value));
+            Article(title, Site.Category(Site.Unique("c")));
             Assert.Contains("/Articles/Details/", new Site().Post("/Articles/SearchView", "keyword", title));
             Assert.Equal(1, Site.Sql("select Count from Keyword where Name = @p0 and Type = 0", title));
         }
@@ -77,7 +72,7 @@ namespace Tests
         [Fact]
         public void DetailsShowsTagsAndCountsAClickWithoutTouchingTheModifyTime()
         {
-            int id = Article(Site.Unique("read"), Category(Site.Unique("c"), DBNull.Value));
+            int id = Article(Site.Unique("read"), Site.Category(Site.Unique("c")));
             Site.Sql("insert into ArticleTag (ArticleId, Name) values (@p0, 'tagged')", id);
             Assert.Contains("tagged", new Site().Get("/Articles/Details/" + id));
             Assert.Equal(1, Site.Sql("select Clicks from Article where Id = @p0 and ModifyTime is null", id));
@@ -87,7 +82,7 @@ namespace Tests
         public void PartialsShowPicturesAndHotCategories()
         {
             string hot = Site.Unique("hot"), pictured = Site.Unique("pic"), plain = Site.Unique("plain");
-            int category = Category(hot, DBNull.Value, true);
+            int category = Site.Category(hot, null, true);
             Article(pictured, category, "/p.png");
             Article(plain, category);
             string pictures = new Site().Get("/Articles/PictureNewsView?categoryId=" + category + "&count=5");

@@ -1,4 +1,3 @@
-using System;
 using Xunit;
 
 namespace Tests
@@ -9,7 +8,7 @@ namespace Tests
         public void CategoryListShowsTheUsersAuthorityBesideItsCategory()
         {
             string name = Site.Unique("listed"), authority = Site.Unique("auth");
-            int category = (int)Site.Sql("insert into ArticleCategory (Name, State) values (@p0, 0) returning Id", name);
+            int category = Site.Category(name);
             int id = (int)Site.Sql("insert into Authority (Name, ArticleCategoryId) values (@p0, @p1) returning Id", authority, category);
             Site.Sql("insert into UserAuthority (UserName, AuthorityId) values ('admin', @p0)", id);
             string page = Site.Admin().Get("/ArticleCategories/List");
@@ -29,7 +28,7 @@ namespace Tests
         [Fact]
         public void CategoryDeleteRemovesItsAuthoritiesAndTheirUserLinks()
         {
-            int category = (int)Site.Sql("insert into ArticleCategory (Name, State) values (@p0, 0) returning Id", Site.Unique("doomed"));
+            int category = Site.Category(Site.Unique("doomed"));
             int authority = (int)Site.Sql("insert into Authority (Name, ArticleCategoryId) values ('a', @p0) returning Id", category);
             Site.Sql("insert into UserAuthority (UserName, AuthorityId) values ('admin', @p0)", authority);
             Site.Admin().Post("/ArticleCategories/Delete/" + category);
@@ -40,8 +39,8 @@ namespace Tests
         public void CategoryPartialsListChildrenAndTheNamedCategories()
         {
             string parent = Site.Unique("parent"), child = Site.Unique("child");
-            int parentId = (int)Site.Sql("insert into ArticleCategory (Name, State) values (@p0, 0) returning Id", parent);
-            Site.Sql("insert into ArticleCategory (Name, ParentId, State) values (@p0, @p1, 0)", child, parentId);
+            int parentId = Site.Category(parent);
+            Site.Category(child, parentId);
             string children = new Site().Get("/ArticleCategories/CategoriesView");
             Assert.Contains(child, children);
             Assert.DoesNotContain(parent, children);
@@ -52,7 +51,7 @@ namespace Tests
         public void AuthorityCreateNeedsANameThenListsAndDeletes()
         {
             var site = Site.Admin();
-            int category = (int)Site.Sql("insert into ArticleCategory (Name, State) values (@p0, 0) returning Id", Site.Unique("c"));
+            int category = Site.Category(Site.Unique("c"));
             Assert.Contains("请输入权限名称", site.Post("/Authorities/Create", "Name", "", "ArticleCategoryId", category.ToString()));
             string name = Site.Unique("000");
             Assert.Contains(name, site.Post("/Authorities/Create", "Name", name, "ArticleCategoryId", category.ToString()));

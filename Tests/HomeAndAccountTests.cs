@@ -8,7 +8,7 @@ namespace Tests
         public void HomePageShowsTheMenuAtRootAndDefaultAspx()
         {
             string category = Site.Unique("menu");
-            Site.Sql("insert into ArticleCategory (Name, State) values (@p0, 0)", category);
+            Site.Category(category);
             Assert.Contains(category, new Site().Get("/"));
             Assert.Contains(category, new Site().Get("/Default.aspx"));
         }

@@ -54,6 +54,12 @@ namespace Tests
             return text;
         }
 
+        /// <summary>Adds an article category, at the top level unless a parent is given, and returns its Id.</summary>
+        public static int Category(string name, int? parentId = null, bool isHot = false)
+        {
+            return (int)Sql("insert into ArticleCategory (Name, ParentId, State, IsHot) values (@p0, @p1, 0, @p2) returning Id", name, (object)parentId ?? DBNull.Value, isHot);
+        }
+
         /// <summary>Runs SQL with @p0, @p1... as parameters and returns the first column of the first row.</summary>
         public static object Sql(string sql, params object[] values)
         {

@@ -67,6 +67,7 @@ namespace Tests
             Article(title, Site.Category(Site.Unique("c")));
             Assert.Contains("/Articles/Details/", new Site().Post("/Articles/SearchView", "keyword", title));
             Assert.Equal(1, Site.Sql("select Count from Keyword where Name = @p0 and Type = 0", title));
+            Assert.Contains("/Articles/Details/", new Site().Post("/Articles/SearchView"));
         }
 
         [Fact]

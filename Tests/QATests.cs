@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Http;
 using Xunit;
 
 namespace Tests
@@ -41,6 +43,7 @@ namespace Tests
             Assert.Contains(title, new Site().Get("/QA/Questions/Category" + category + "/Page1-PostTime-Descending"));
             Assert.Contains(title, new Site().Post("/QA/SearchView", "keyword", word));
             Assert.Equal(1, Site.Sql("select Count from Keyword where Name = @p0 and Type = 1", word));
+            Assert.Contains(title, new Site().Post("/QA/SearchView"));
         }
 
         [Fact]
@@ -50,6 +53,7 @@ namespace Tests
             Assert.Contains("[专家]", page);
             Assert.Contains("[已解决]", page);
             Assert.DoesNotContain("[已解决]", new Site().Get("/QA/Question/" + Question(Site.Unique("q"), 0, "plain answer", 0)));
+            Assert.Equal(HttpStatusCode.NotFound, new Site().Send(new HttpRequestMessage(HttpMethod.Get, "/QA/Question/0")).StatusCode);
         }
 
         [Fact]
@@ -59,7 +63,7 @@ namespace Tests
             var expert = new Site("expert", "expert123");
             int userScore = Score("user"), expertScore = Score("expert");
             int category = (int)Site.Sql("insert into QuestionCategory (Name) values ('c') returning Id");
-            Assert.Contains("name=\"Title\"", user.Post("/QA/PostQuestion", "Title", "", "CategoryId", ""));
+            Assert.Contains("请输入标题", user.Post("/QA/PostQuestion", "Title", "", "CategoryId", ""));
             string title = Site.Unique("asked");
             user.Post("/QA/PostQuestion", "Title", title, "CategoryId", category.ToString(), "Body", "b");
             int id = (int)Site.Sql("select Id from Question where Title = @p0 and State = 0 and PostUserName = 'user'", title);
@@ -70,9 +74,15 @@ namespace Tests
             int answer = (int)Site.Sql("select Id from Answer where QuestionId = @p0 and Body = @p1 and State = 0", id, body);
             Assert.Contains(body, expert.Get("/QA/MyAnswers/Page1/PostTime-Descending"));
 
+            Assert.DoesNotContain("[最佳答案]", expert.Get("/QA/ChangeAnswerState/" + answer + "?state=Accepted"));
             Assert.Contains("[最佳答案]", user.Get("/QA/ChangeAnswerState/" + answer + "?state=Accepted"));
+            user.Get("/QA/ChangeAnswerState/" + answer + "?state=Accepted");
+            Assert.Contains("[最佳答案]", user.Get("/QA/ChangeAnswerState/" + answer + "?state=opened"));
             user.Get("/QA/ChangeQuestionState/" + id + "?state=closed");
             Assert.Equal(1, Site.Sql("select State from Question where Id = @p0", id));
+            int other = (int)Site.Sql("insert into Question (Title, Body, CategoryId, PostUserName, PostTime, State) values ('q', 'b', 0, 'someone', now(), 0) returning Id");
+            user.Get("/QA/ChangeQuestionState/" + other + "?state=closed");
+            Assert.Equal(0, Site.Sql("select State from Question where Id = @p0", other));
             Assert.Equal(userScore + 1, Score("user"));
             Assert.Equal(expertScore + 3, Score("expert"));
         }
@@ -83,7 +93,8 @@ namespace Tests
             var admin = Site.Admin();
             int id = Question("000" + Site.Unique("q"), 0, "a");
             Assert.Contains("/QA/DeleteQuestion/" + id, admin.Get("/QA/List/Page1/Title-Ascending"));
-            admin.Get("/QA/DeleteQuestion/" + id);
+            Assert.Equal(HttpStatusCode.NotFound, admin.Send(new HttpRequestMessage(HttpMethod.Get, "/QA/DeleteQuestion/" + id)).StatusCode);
+            admin.Post("/QA/DeleteQuestion/" + id);
             Assert.Equal(0L, Site.Sql("select (select count(*) from Question where Id = @p0) + (select count(*) from Answer where QuestionId = @p0)", id));
 
             Assert.Contains("请输入分类名称", admin.Post("/QA/CreateCategory", "Name", ""));

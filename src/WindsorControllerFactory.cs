@@ -39,7 +39,18 @@ namespace WebUI
 
         protected override IController GetControllerInstance(RequestContext requestContext, Type controllerType)
         {
+            // No controller type means no such controller: the base class answers 404.
+            if (controllerType == null)
+            {
+                return base.GetControllerInstance(requestContext, controllerType);
+            }
             return (IController)container.Resolve(controllerType);
+        }
+
+        // The container tracks each disposable controller it builds until it is released.
+        public override void ReleaseController(IController controller)
+        {
+            container.Release(controller);
         }
     }
 }

@@ -53,6 +53,10 @@ namespace WebUI.Controllers
             else
             {
                 Article article = _articlesRepository.Articles.Where(a => a.Id == id).FirstOrDefault();
+                if (article == null)
+                {
+                    return HttpNotFound();
+                }
                 ViewData["CategoryId"] = new SelectList(GetDropDownList(_articlesRepository.Categories, _authoritiesRepository.GetUserAuthorities(this.HttpContext.User.Identity.Name)), "Id", "Name", article.CategoryId);
                 if (article.Tags != null && article.Tags.Count > 0)
                 {
@@ -171,6 +175,10 @@ namespace WebUI.Controllers
         public ActionResult Details(int id)
         {
             Article article = _articlesRepository.Articles.Where(a => a.Id == id).FirstOrDefault();
+            if (article == null)
+            {
+                return HttpNotFound();
+            }
             article.Clicks += 1;
             _articlesRepository.Save(article, false);//不能更新修改时间，否则 clicks 排序没有意义
             return View(article);
@@ -182,7 +190,10 @@ namespace WebUI.Controllers
         [AcceptVerbs(HttpVerbs.Post), NotChildAction]
         public ActionResult SearchView(string keyword)
         {
-            _keywordsRepository.Add (keyword.Trim (),SearchType.Article );
+            if (!String.IsNullOrEmpty(keyword))
+            {
+                _keywordsRepository.Add (keyword.Trim (),SearchType.Article );
+            }
             return RedirectToAction("Index", new { category = 0, keyword = keyword });
         }
 

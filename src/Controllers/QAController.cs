@@ -45,7 +45,7 @@ namespace WebUI.Controllers
         }
 
         [Authorize(Roles = "Administrators")]
-        [AcceptVerbs(HttpVerbs.Get)]
+        [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult DeleteQuestion(int id)
         {
             _qaRepository.DeleteQuestion(id);
@@ -101,6 +101,10 @@ namespace WebUI.Controllers
         public ActionResult Question(int id)
         {
             Question question = _qaRepository.Questions.Where(q => q.Id == id).FirstOrDefault();
+            if (question == null)
+            {
+                return HttpNotFound();
+            }
             Dictionary<string, bool> experts = new Dictionary<string, bool>();
             foreach (Answer answer in question.Answers.ToList<Answer>())
             {
@@ -137,13 +141,17 @@ namespace WebUI.Controllers
             else
             {
                 ViewData["CategoryId"] = new SelectList(_qaRepository.QuestionCategories.ToList(), "Id", "Name");
-                return RedirectToAction("PostQuestion");
+                return View(question);
             }
         }
 
         [Authorize(Roles = "Users")]
         public ActionResult ChangeQuestionState(int id, QuestionState state)
         {
+            if (_qaRepository.Questions.Where(q => q.Id == id).Select(q => q.PostUserName).FirstOrDefault() != User.Identity.Name)
+            {
+                return new HttpUnauthorizedResult();
+            }
             _qaRepository.ChangeQuestionState(id, state);
             return RedirectToAction("Question", new { id = id });
         }
@@ -202,9 +210,17 @@ namespace WebUI.Controllers
         [Authorize(Roles = "Administrators, Users, Experts")]
         public ActionResult ChangeAnswerState(int id, AnswerState state)
         {
-            _qaRepository.ChangeAnswerState(id, state);
             Answer answer = _qaRepository.Answers.Where(a => a.Id == id).FirstOrDefault();
-            _profileRepository.IncreaseScore(answer.PostUserName, 2);
+            if (_qaRepository.Questions.Where(q => q.Id == answer.QuestionId).Select(q => q.PostUserName).FirstOrDefault() != User.Identity.Name)
+            {
+                return new HttpUnauthorizedResult();
+            }
+            // Only the first acceptance changes the answer and scores it.
+            if (state == AnswerState.Accepted && answer.State != AnswerState.Accepted)
+            {
+                _qaRepository.ChangeAnswerState(id, state);
+                _profileRepository.IncreaseScore(answer.PostUserName, 2);
+            }
             return RedirectToAction("Question", new { id = answer.QuestionId });
         }
 
@@ -216,7 +232,10 @@ namespace WebUI.Controllers
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult SearchView(string keyword)
         {
-            _keywordsRepository.Add(keyword.Trim(), SearchType.Question);
+            if (!String.IsNullOrEmpty(keyword))
+            {
+                _keywordsRepository.Add(keyword.Trim(), SearchType.Question);
+            }
             return RedirectToAction("Questions", new { category = 0, keyword = keyword });
         }
 

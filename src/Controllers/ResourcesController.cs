@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -66,13 +67,12 @@ namespace WebUI.Controllers
                 return View();
             }
 
-            byte[] contents = new byte[filedata.ContentLength];
+            byte[] contents;
             Resource resource = new Resource();
             try
             {
-                // A single Read call fills the buffer; the return value giving the count actually
-                // read is not checked.
-                filedata.InputStream.Read(contents, 0, filedata.ContentLength);
+                // ReadBytes reads until it has ContentLength bytes or the stream ends.
+                contents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
 
                 resource.FileContents = contents;
                 resource.ContentType = filedata.ContentType; //已经包含了扩展名，例如：image/png
@@ -99,14 +99,14 @@ namespace WebUI.Controllers
         public ActionResult Upload(HttpPostedFileBase filedata)
         {
             string err = string.Empty;
-            // Unlike Create, there is no null or size check here, so a missing file fails before
-            // the try block.
-            byte[] contents = new byte[filedata.ContentLength];
+            // Unlike Create, there is no null or size check here; a missing file fails inside the
+            // try block and is answered in err.
+            byte[] contents;
             Resource resource = new Resource();
             
             try
             {
-                filedata.InputStream.Read(contents, 0, filedata.ContentLength);
+                contents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
 
                 resource.FileContents = contents;
                 resource.ContentType = filedata.ContentType; //已经包含了扩展名，例如：image/png

@@ -2,6 +2,7 @@
 <asp:Content ContentPlaceHolderID="TitleContent" runat="server">提问</asp:Content>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <h2>提问</h2>
+    <%: Html.ValidationSummary() %>
     <% using (Html.BeginForm()) { %>
         <p>标题 <%: Html.TextBox("Title") %></p>
         <p>分类 <%: Html.DropDownList("CategoryId", "请选择") %></p>

@@ -8,7 +8,7 @@
         <td><%: Html.ActionLink(question.Title, "Question", new { id = question.Id }) %></td>
         <td><%: question.PostUserName %></td>
         <td><%: question.PostTime %></td>
-        <% if (action == "List") { %><td><%: Html.ActionLink("删除", "DeleteQuestion", new { id = question.Id }) %></td><% } %>
+        <% if (action == "List") { %><td><% using (Html.BeginForm("DeleteQuestion", "QA", new { id = question.Id })) { %><input type="submit" value="删除" /><% } %></td><% } %>
     </tr>
 <% } %>
 </table>

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http;
 using Xunit;
 
 namespace Tests
@@ -13,7 +12,7 @@ namespace Tests
             Site.Category(category);
             Assert.Contains(category, new Site().Get("/"));
             Assert.Contains(category, new Site().Get("/Default.aspx"));
-            Assert.Equal(HttpStatusCode.NotFound, new Site().Send(new HttpRequestMessage(HttpMethod.Get, "/NoSuchController/Index")).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, new Site().Status("/NoSuchController/Index"));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http;
 using Xunit;
 
 namespace Tests
@@ -53,7 +52,7 @@ namespace Tests
             Assert.Contains("[专家]", page);
             Assert.Contains("[已解决]", page);
             Assert.DoesNotContain("[已解决]", new Site().Get("/QA/Question/" + Question(Site.Unique("q"), 0, "plain answer", 0)));
-            Assert.Equal(HttpStatusCode.NotFound, new Site().Send(new HttpRequestMessage(HttpMethod.Get, "/QA/Question/0")).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, new Site().Status("/QA/Question/0"));
         }
 
         [Fact]
@@ -93,7 +92,7 @@ namespace Tests
             var admin = Site.Admin();
             int id = Question("000" + Site.Unique("q"), 0, "a");
             Assert.Contains("/QA/DeleteQuestion/" + id, admin.Get("/QA/List/Page1/Title-Ascending"));
-            Assert.Equal(HttpStatusCode.NotFound, admin.Send(new HttpRequestMessage(HttpMethod.Get, "/QA/DeleteQuestion/" + id)).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, admin.Status("/QA/DeleteQuestion/" + id));
             admin.Post("/QA/DeleteQuestion/" + id);
             Assert.Equal(0L, Site.Sql("select (select count(*) from Question where Id = @p0) + (select count(*) from Answer where QuestionId = @p0)", id));
 

@@ -39,6 +39,12 @@ namespace Tests
             return Read(Send(new HttpRequestMessage(HttpMethod.Get, path)));
         }
 
+        /// <summary>The status a GET of the path ends on; unlike Get, any status is returned.</summary>
+        public HttpStatusCode Status(string path)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Get, path)).StatusCode;
+        }
+
         /// <summary>Posts name, value pairs as a form and returns the page it ends on.</summary>
         public string Post(string path, params string[] fields)
         {

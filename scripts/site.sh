@@ -15,9 +15,13 @@ setup() {
         DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $packages >/dev/null
     fi
     local version=$(ls /etc/postgresql | sort -n | tail -1)
-    pg_ctlcluster "$version" main start 2>/dev/null || true
     local psql="runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qtA"
-    until $psql -c "select 1" >/dev/null 2>&1; do sleep 1; done
+    # A start can fail while an earlier server still holds the socket: try again each second, for 2 minutes.
+    for i in $(seq 120); do
+        $psql -c "select 1" >/dev/null 2>&1 && break
+        [ $i -lt 120 ] || { tail -5 /var/log/postgresql/*.log >&2; exit 1; }
+        pg_ctlcluster "$version" main start 2>/dev/null || sleep 1
+    done
     [ -n "$($psql -c "select 1 from pg_roles where rolname = 'portal'")" ] || $psql -c "create role portal login password 'portal'"
     [ -n "$($psql -c "select 1 from pg_database where datname = 'portal'")" ] || $psql -c "create database portal owner portal"
     [ -n "$($psql -d portal -c "select to_regclass('article')")" ] || PGPASSWORD=portal psql -h 127.0.0.1 -U portal -d portal -q -v ON_ERROR_STOP=1 -f "$top/DomainModel/Schema.sql"
@@ -49,7 +53,11 @@ CONF
     setsid fastcgi-mono-server4 /applications=/:"$top/src" /socket=tcp:127.0.0.1:$FCGI_PORT > $run/fastcgi.log 2>&1 < /dev/null &
     echo $! > $run/fastcgi.pid
     nginx -c $run/nginx.conf
-    until curl -sf -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/Account/LogOn"; do sleep 1; done
+    for i in $(seq 300); do
+        curl -sf -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/Account/LogOn" && break
+        [ $i -lt 300 ] || { tail -20 $run/fastcgi.log >&2; exit 1; }
+        sleep 1
+    done
     echo "The site is at http://127.0.0.1:$PORT/"
 }
 

@@ -48,9 +48,10 @@ namespace WebUI.Controllers
             }
 
             ArticleCategory category = _articlesRepository.Categories.Where(c => c.Id == id).FirstOrDefault();
+            if (category == null)
+                return HttpNotFound();
 
-            // Leaves the category out of its own parent list. category.State below is read without
-            // a null check, so an unknown id throws.
+            // Leaves the category out of its own parent list.
             ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category == null ? (int?)null : category.ParentId);
             ViewData["State"] = new SelectList(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>>
             {

@@ -69,6 +69,8 @@ namespace WebUI.Controllers
                 var authority = _authoritiesRepository.Authorities
                             .Where(a => a.Id == id)
                             .FirstOrDefault();
+                if (authority == null)
+                    return HttpNotFound();
 
                 //read category tree
                 ViewData["ArticleCategoryId"] = new SelectList(GetDropDownList(_articlesRepository.Categories), "Id", "Name", authority.ArticleCategoryId);

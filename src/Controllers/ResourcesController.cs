@@ -92,7 +92,7 @@ namespace WebUI.Controllers
 
         /// <summary>
         /// Returns a small JSON-like text object instead of a view: err holds the exception text or
-        /// is empty, and msg holds the download URL.
+        /// is empty, and msg holds the download URL when err is empty.
         /// </summary>
         [AcceptVerbs(HttpVerbs.Post)]
         [Authorize(Roles = "Administrators")]
@@ -118,9 +118,8 @@ namespace WebUI.Controllers
             {
                 err = ex.ToString();
             }
-            // The URL uses resource.Id, so this relies on Upload setting the Id; err is placed
-            // inside quotes without escaping.
-            return Content("{err:'" + err +"',msg:'" + Url.Action("Index", new {resource.Id}) + "'}");          
+            // The URL uses resource.Id, so this relies on Upload setting the Id; a failed upload has no URL.
+            return Content("{err:'" + HttpUtility.JavaScriptStringEncode(err) +"',msg:'" + (err.Length == 0 ? Url.Action("Index", new {resource.Id}) : "") + "'}");          
         }
 
         //

@@ -52,7 +52,7 @@ namespace WebUI.Controllers
                 return HttpNotFound();
 
             // Leaves the category out of its own parent list.
-            ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category == null ? (int?)null : category.ParentId);
+            ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category.ParentId);
             ViewData["State"] = new SelectList(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>>
             {
                 new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),

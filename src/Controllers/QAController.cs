@@ -36,11 +36,11 @@ namespace WebUI.Controllers
         public ActionResult List(int page, string sortColumn, string sortDirection)
         {
             int count = _qaRepository.Questions.Count();
-            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / (double)_pageSize);
+            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / _pageSize);
             ViewData["CurrentPage"] = page;
             ViewData["SortColumn"] = sortColumn;
             ViewData["SortDirection"] = sortDirection;
-            List<Question> questions = _qaRepository.Questions.OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList<Question>();
+            List<Question> questions = _qaRepository.Questions.OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList();
             return View(questions);
         }
 
@@ -56,11 +56,11 @@ namespace WebUI.Controllers
         public ActionResult MyQuestions(int page, string sortColumn, string sortDirection)
         {
             int count = _qaRepository.Questions.Where(q => q.PostUserName == HttpContext.User.Identity.Name).Count();
-            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / (double)_pageSize);
+            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / _pageSize);
             ViewData["CurrentPage"] = page;
             ViewData["SortColumn"] = sortColumn;
             ViewData["SortDirection"] = sortDirection;
-            List<Question> questions = _qaRepository.Questions.Where(q => q.PostUserName == User.Identity.Name).OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList<Question>();
+            List<Question> questions = _qaRepository.Questions.Where(q => q.PostUserName == User.Identity.Name).OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList();
             return View(questions);
         }
 
@@ -68,11 +68,11 @@ namespace WebUI.Controllers
         public ActionResult MyAnswers(int page, string sortColumn, string sortDirection)
         {
             int count = _qaRepository.Answers.Where(a => a.PostUserName == HttpContext.User.Identity.Name).Count();
-            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / (double)_pageSize);
+            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / _pageSize);
             ViewData["CurrentPage"] = page;
             ViewData["SortColumn"] = sortColumn;
             ViewData["SortDirection"] = sortDirection;
-            List<Answer> answers = _qaRepository.Answers.Where(a => a.PostUserName == User.Identity.Name).OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList<Answer>();
+            List<Answer> answers = _qaRepository.Answers.Where(a => a.PostUserName == User.Identity.Name).OrderBy(sortColumn, sortDirection).Skip((page - 1) * _pageSize).Take(_pageSize).ToList();
             return View(answers);
         }
 
@@ -89,13 +89,13 @@ namespace WebUI.Controllers
                 questions = questions.Where(q => q.Title.Contains(keyword) || q.Body.Contains(keyword) || q.Answers.Any(a => a.Body.Contains(keyword)));
             }
             int count = questions.Count();
-            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / (double)(2 * _pageSize));
+            ViewData["TotalPages"] = (int)Math.Ceiling((double)count / (2 * _pageSize));
             ViewData["CurrentPage"] = page;
             ViewData["SortColumn"] = sortColumn;
             ViewData["SortDirection"] = sortDirection;
             ViewData["CategoryId"] = category;
             ViewData["Keyword"] = keyword;
-            return View(questions.OrderBy(sortColumn, sortDirection).Skip((page - 1) * (2 * _pageSize)).Take(2 * _pageSize).ToList<Question>());
+            return View(questions.OrderBy(sortColumn, sortDirection).Skip((page - 1) * (2 * _pageSize)).Take(2 * _pageSize).ToList());
         }
 
         public ActionResult Question(int id)
@@ -106,7 +106,7 @@ namespace WebUI.Controllers
                 return HttpNotFound();
             }
             Dictionary<string, bool> experts = new Dictionary<string, bool>();
-            foreach (Answer answer in question.Answers.ToList<Answer>())
+            foreach (Answer answer in question.Answers.ToList())
             {
                 if (!experts.ContainsKey(answer.PostUserName))
                 {

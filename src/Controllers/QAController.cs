@@ -115,7 +115,7 @@ namespace WebUI.Controllers
             }
             ViewData["Experts"] = experts;
             ViewData["Resolved"] = question.Answers.Any(a => a.State.Value == AnswerState.Accepted);
-            return View(_qaRepository.Questions.Where(q => q.Id == id).FirstOrDefault());
+            return View(question);
         }
 
         [Authorize(Roles = "Users")]

@@ -67,14 +67,11 @@ namespace WebUI.Controllers
                 return View();
             }
 
-            byte[] contents;
             Resource resource = new Resource();
             try
             {
                 // ReadBytes reads until it has ContentLength bytes or the stream ends.
-                contents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
-
-                resource.FileContents = contents;
+                resource.FileContents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
                 resource.ContentType = filedata.ContentType; //已经包含了扩展名，例如：image/png
                 resource.FileName = filedata.FileName;
 
@@ -101,14 +98,11 @@ namespace WebUI.Controllers
             string err = string.Empty;
             // Unlike Create, there is no null or size check here; a missing file fails inside the
             // try block and is answered in err.
-            byte[] contents;
             Resource resource = new Resource();
             
             try
             {
-                contents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
-
-                resource.FileContents = contents;
+                resource.FileContents = new BinaryReader(filedata.InputStream).ReadBytes(filedata.ContentLength);
                 resource.ContentType = filedata.ContentType; //已经包含了扩展名，例如：image/png
                 resource.FileName = filedata.FileName;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using DomainModel.Abstract;
@@ -39,10 +40,10 @@ namespace WebUI.Controllers
                 // Only top-level categories, with no parent or parent 0, are offered as parents,
                 // so the tree stays two levels deep.
                 ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => !c.ParentId.HasValue || c.ParentId == 0).ToList(), "Id", "Name");
-                ViewData["State"] = new SelectList(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>>
+                ViewData["State"] = new SelectList(new List<KeyValuePair<string, ArticleCategoryState>>
                 {
-                    new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
-                    new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
+                    new KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
+                    new KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
                 }, "Value", "Key");
                 return View();
             }
@@ -53,10 +54,10 @@ namespace WebUI.Controllers
 
             // Leaves the category out of its own parent list.
             ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category.ParentId);
-            ViewData["State"] = new SelectList(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>>
+            ViewData["State"] = new SelectList(new List<KeyValuePair<string, ArticleCategoryState>>
             {
-                new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
-                new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
+                new KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
+                new KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
             }, "Value", "Key", category.State);
             return View(category);
         }
@@ -77,10 +78,10 @@ namespace WebUI.Controllers
             }
 
             ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != category.Id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category == null ? (int?)null : category.ParentId);
-            ViewData["State"] = new SelectList(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>>
+            ViewData["State"] = new SelectList(new List<KeyValuePair<string, ArticleCategoryState>>
             {
-                new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
-                new System.Collections.Generic.KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
+                new KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
+                new KeyValuePair<string, ArticleCategoryState>("关闭", ArticleCategoryState.Closed)
             }, "Value", "Key", category.State);
             return View(category);
         }

@@ -77,7 +77,7 @@ namespace WebUI.Controllers
                 return RedirectToAction("List");
             }
 
-            ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != category.Id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category == null ? (int?)null : category.ParentId);
+            ViewData["ParentId"] = new SelectList(_articlesRepository.Categories.Where(c => c.Id != category.Id && (!c.ParentId.HasValue || c.ParentId == 0)).ToList(), "Id", "Name", category.ParentId);
             ViewData["State"] = new SelectList(new List<KeyValuePair<string, ArticleCategoryState>>
             {
                 new KeyValuePair<string, ArticleCategoryState>("正常", ArticleCategoryState.Normal),
@@ -89,11 +89,8 @@ namespace WebUI.Controllers
         [Authorize(Roles = "Administrators"), AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Delete(int id)
         {
-            // ToArray never returns null, so DeleteUserAuthorities runs even when the array is
-            // empty.
             int[] authorityIds = _authoritiesRepository.Authorities.Where(a => a.ArticleCategoryId == id).Select(a => a.Id).ToArray();
-            if (authorityIds != null)
-                _authoritiesRepository.DeleteUserAuthorities(authorityIds);
+            _authoritiesRepository.DeleteUserAuthorities(authorityIds);
             // User links to authorities are removed first, then the authorities, then the
             // category.
             _authoritiesRepository.DeleteAuthorities(id);

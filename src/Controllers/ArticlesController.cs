@@ -127,23 +127,23 @@ namespace WebUI.Controllers
         }
         private IEnumerable<ArticleCategory> GetDropDownList(IEnumerable<ArticleCategory> categories, IEnumerable<Authority> authorities)
         {
-            List<ArticleCategory> revert = new List<ArticleCategory>();
+            List<ArticleCategory> result = new List<ArticleCategory>();
             foreach (var parent in categories.Where(c => (c.ParentId == 0 || c.ParentId == null)).OrderBy(c => c.Id))
             {
                 if (authorities.Any(a => a.ArticleCategoryId == parent.Id) || authorities.Any(a => parent.Children.Any(c => c.Id == a.ArticleCategoryId)))
                 {
-                    revert.Add(parent);
-                    foreach (var children in categories.Where(c => c.ParentId == parent.Id).OrderBy(c => c.Id))
+                    result.Add(parent);
+                    foreach (var child in categories.Where(c => c.ParentId == parent.Id).OrderBy(c => c.Id))
                     {
-                        if (authorities.Any(a => a.ArticleCategoryId == children.Id) || authorities.Any(a => a.ArticleCategoryId == parent.Id))
+                        if (authorities.Any(a => a.ArticleCategoryId == child.Id) || authorities.Any(a => a.ArticleCategoryId == parent.Id))
                         {
-                            children.Name = " - " + children.Name;
-                            revert.Add(children);
+                            child.Name = " - " + child.Name;
+                            result.Add(child);
                         }
                     }
                 }
             }
-            return revert;
+            return result;
         }
 
         public ActionResult Index(int? category, string keyword, int page, string sortColumn, string sortDirection)
@@ -225,8 +225,8 @@ namespace WebUI.Controllers
         public ActionResult HotArticlesView(int count)
         {
             List<KeyValuePair<ArticleCategory, IEnumerable<Article>>> articlesByCategory = new List<KeyValuePair<ArticleCategory, IEnumerable<Article>>>();
-            var oneCategory = _articlesRepository.Categories.Where(c => c.IsHot == true && c.ParentId.HasValue && c.Parent.IsHot == false || c.IsHot == true && !c.ParentId.HasValue).ToList();
-            foreach (var category in oneCategory)
+            var hotCategories = _articlesRepository.Categories.Where(c => c.IsHot == true && c.ParentId.HasValue && c.Parent.IsHot == false || c.IsHot == true && !c.ParentId.HasValue).ToList();
+            foreach (var category in hotCategories)
             {
                 var articles = GetArticles(category.Id).OrderByDescending(a => a.PostTime);
                 if (articles.Count() > 0)
